@@ -7,14 +7,24 @@ namespace VelroVio
     public partial class App : Application
     {
         /// <summary>
-        /// Base addresses. The first three end with '/' but braintreeUrl and galrerexApiUrl do not,
+        /// Base addresses. The first three end with '/' but braintreeUrl and ep24cApiUrl do not,
         /// so appended paths differ.
         /// </summary>
-        public static readonly string masterUrl = "https://www.parking.example/";
-        public static readonly string apiUrl = "https://webapi.parking.example/api/";
-        public static readonly string printApiUrl = "https://print.parking.example/";
-        public static readonly string braintreeUrl = "https://braintree.parking.example/api";
-        public static readonly string galrerexApiUrl = "https://api.citypark.example/api";
+        public static readonly string masterUrl = OnServer("https://www.parking.example/");
+        public static readonly string apiUrl = OnServer("https://webapi.parking.example/api/");
+        public static readonly string printApiUrl = OnServer("https://print.parking.example/");
+        public static readonly string braintreeUrl = OnServer("https://braintree.parking.example/api");
+        public static readonly string ep24cApiUrl = OnServer("https://api.citypark.example/api");
+
+        /// <summary>
+        /// With the VELROVIO_SERVER environment variable set (e.g. http://127.0.0.1:5080), a base
+        /// address keeps its path on that server; unset, it stays as written.
+        /// </summary>
+        private static string OnServer(string url)
+        {
+            var server = System.Environment.GetEnvironmentVariable("VELROVIO_SERVER");
+            return string.IsNullOrEmpty(server) ? url : server.TrimEnd('/') + new System.Uri(url).AbsolutePath;
+        }
 
         public App()
         {

@@ -7,7 +7,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 
 namespace VelroVio.Views {
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views\\BookingsPage.xaml")]
     [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class BookingsPage : global::Xamarin.Forms.ContentPage {
 

@@ -4,11 +4,9 @@ using System.Net.Http;
 using VelroVio.Helpers;
 using VelroVio.Models;
 using VelroVio.Services;
-using VelroVio.Utils;
 using VelroVio.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ZXing.Mobile;
 using ZXing.Net.Mobile.Forms;
 
 namespace VelroVio.Views
