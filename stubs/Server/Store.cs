@@ -1,0 +1,56 @@
+// The server replacement's in-memory data: reference data from the seed file beside it, and
+// everything the app creates while it runs.
+using System.Text.Json;
+using VelroVio.Models;
+
+namespace VelroVio.Server;
+
+public class Store
+{
+    // Reference data from the seed file.
+    public List<Parking> Parkings { get; set; } = new();
+
+    // What the app creates.
+    public List<User> Users { get; } = new();
+
+    int lastId;
+
+    public int NextId() => ++lastId;
+
+    public User FindUser(int id) => Users.FirstOrDefault(u => u.Id == id);
+
+    public static Store Load(string seedFile) =>
+        JsonSerializer.Deserialize<Store>(File.ReadAllText(seedFile), new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+}
+
+public class Parking
+{
+    public int Id { get; set; }
+    public string Name { get; set; }
+    public string Address { get; set; }
+    public string City { get; set; }
+    public double Latitude { get; set; }
+    public double Longitude { get; set; }
+
+    public ParkingMapExtendedAPI ToMapEntry() => new()
+    {
+        Name = Name, Address = Address, City = City, Latitude = Latitude, Longitude = Longitude
+    };
+}
+
+public class User
+{
+    public int Id { get; set; }
+    public int IdMaster { get; set; }
+    public int Type { get; set; }
+    public string Email { get; set; }
+    public string Password { get; set; }
+    public string FirstName { get; set; }
+    public string LastName { get; set; }
+    public string QRCode { get; set; }
+
+    public UserSlaveAPI ToApi() => new()
+    {
+        Id = Id, IdMaster = IdMaster, Type = Type, Email = Email, FirstName = FirstName, LastName = LastName, QRCode = QRCode
+    };
+}

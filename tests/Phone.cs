@@ -1,0 +1,99 @@
+// Test helper: the app on the host, against the server replacement started on 127.0.0.1.
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using Microsoft.AspNetCore.Builder;
+using VelroVio.Helpers;
+using VelroVio.Host;
+using VelroVio.Models;
+using VelroVio.Server;
+using VelroVio.Services;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VelroVio.Tests;
+
+public sealed class Phone : IDisposable
+{
+    static readonly int Port = FreePort();
+
+    WebApplication server;
+
+    [ModuleInitializer]
+    internal static void PointTheAppAtThisMachine() =>
+        Environment.SetEnvironmentVariable("VELROVIO_SERVER", $"http://127.0.0.1:{Port}");
+
+    Phone(bool withServer)
+    {
+        // Each phone keeps its settings apart from the others'.
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("velrovio").FullName);
+        if (withServer)
+            StartServer();
+    }
+
+    public Screen Screen { get; private set; }
+
+    /// <summary>The screen after the last command.</summary>
+    public string Text { get; private set; }
+
+    /// <summary>A phone whose app is not started yet, with the server running.</summary>
+    public static Phone WithServer() => new(true);
+
+    /// <summary>The app started with no server answering.</summary>
+    public static Phone WithoutServer() => new Phone(false).Start();
+
+    /// <summary>The app started with the server running.</summary>
+    public static Phone Started() => WithServer().Start();
+
+    /// <summary>The app started, signed in silently with an account made beforehand.</summary>
+    public static Phone SignedIn(string email = "mario.rossi@example.it", string password = "segreto1")
+    {
+        var phone = WithServer();
+        phone.Register(email, password);
+        Settings.lastEmail = email;
+        Settings.lastPassword = password;
+        return phone.Start();
+    }
+
+    public Phone Start()
+    {
+        Screen = new Screen();
+        Text = Screen.Show();
+        return this;
+    }
+
+    public string Do(string command) => Text = Screen.Run(command);
+
+    public int Register(string email, string password) =>
+        int.Parse(new ApiServices().Register(App.masterUrl, new UserOptions { Email = email, Password = password }).Result.Message);
+
+    public void StopServer()
+    {
+        server.StopAsync().Wait();
+        server.DisposeAsync().AsTask().Wait();
+        server = null;
+    }
+
+    void StartServer()
+    {
+        server = ParkingServer.Build($"http://127.0.0.1:{Port}");
+        server.StartAsync().Wait();
+    }
+
+    public void Dispose()
+    {
+        Screen?.Dispose();
+        if (server != null)
+            StopServer();
+    }
+
+    static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+}
