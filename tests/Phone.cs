@@ -3,6 +3,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 using VelroVio.Helpers;
 using VelroVio.Host;
 using VelroVio.Models;
@@ -64,6 +65,24 @@ public sealed class Phone : IDisposable
     }
 
     public string Do(string command) => Text = Screen.Run(command);
+
+    /// <summary>Runs the commands one after the other and returns the last screen.</summary>
+    public string Do(params string[] commands)
+    {
+        foreach (var command in commands)
+            Do(command);
+        return Text;
+    }
+
+    /// <summary>Closes the app and starts it again; the server and the saved settings stay.</summary>
+    public Phone Restart()
+    {
+        Screen.Dispose();
+        return Start();
+    }
+
+    /// <summary>The server replacement's data.</summary>
+    public Store Store => server.Services.GetRequiredService<Store>();
 
     public int Register(string email, string password) =>
         int.Parse(new ApiServices().Register(App.masterUrl, new UserOptions { Email = email, Password = password }).Result.Message);

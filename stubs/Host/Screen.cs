@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using Acr.UserDialogs;
 using Syncfusion.SfPdfViewer.XForms;
+using VelroVio.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Maps;
@@ -31,6 +32,7 @@ public sealed class Screen : IDisposable
         Device.PlatformServices = new PlatformServices(loop);
         DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResources());
         DependencyService.RegisterSingleton<IDeserializer>(new MemoryProperties());
+        DependencyService.RegisterSingleton<IEnvironment>(new HostEnvironment());
         MessagingCenter.Subscribe<Page, AlertArguments>(alertSubscriber, Page.AlertSignalName, (_, alert) => alerts.Add(alert));
         Do(() =>
         {
@@ -318,8 +320,9 @@ public sealed class Screen : IDisposable
                 if (label.FormattedText != null)
                     foreach (var span in label.FormattedText.Spans.Where(s => s.GestureRecognizers.Any()))
                         items.Add(new Item { Element = span, Owner = label, Kind = "tap", Key = span.Text });
-                if (!string.IsNullOrEmpty(label.Text ?? label.FormattedText?.ToString()))
-                    Add("label", label.Text ?? label.FormattedText.ToString());
+                var text = label.Text ?? label.FormattedText?.ToString();
+                if (!string.IsNullOrEmpty(text))
+                    Add("label", text, Quote(text));
                 return;
             case Entry or SearchBar or Editor:
                 var input = (InputView)element;
@@ -363,7 +366,7 @@ public sealed class Screen : IDisposable
                 Add("list", null, RowCount((View)element) + " rows");
                 return;
             case TextCell cell:
-                Add("label", cell.Text);
+                Add("label", cell.Text, Quote(cell.Text));
                 return;
             case View view when view.GestureRecognizers.Any():
                 Add("tap", FirstText(view));
@@ -424,7 +427,7 @@ public sealed class Screen : IDisposable
 
         string ShownKey => Key.Contains(' ') ? Quote(Key) : Key;
 
-        public string Short => Kind == "label" ? Quote(Key) : Value == null ? $"{Kind} {ShownKey}" : $"{Kind} {ShownKey} = {Value}";
+        public string Short => Kind == "label" && Value == Quote(Key) ? Value : Value == null ? $"{Kind} {ShownKey}" : $"{Kind} {ShownKey} = {Value}";
 
         public override string ToString() => Short;
     }

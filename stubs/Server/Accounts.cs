@@ -30,6 +30,26 @@ public static partial class ParkingServer
             }
         });
 
+        app.MapPost("/api/ForgotPasswordAPI", (string email) =>
+        {
+            lock (store)
+                return store.Users.Any(u => Same(u.Email, email))
+                    ? new APIResponse { Status = true, Message = "Email di ripristino inviata" }
+                    : new APIResponse { Status = false, Message = "Email non registrata" };
+        });
+
+        app.MapPost("/api/User/AddUserInformations", (UserInformation information) =>
+        {
+            lock (store)
+            {
+                if (information.car != null && AddCar(store, information.car) is { } carError)
+                    return carError;
+                if (information.creditCard != null && AddCard(store, information.creditCard) is { } cardError)
+                    return cardError;
+                return new APIResponse { Status = true, Message = "" };
+            }
+        });
+
         app.MapGet("/api/User/{id:int}", (int id) =>
         {
             lock (store)

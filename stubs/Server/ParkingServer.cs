@@ -18,6 +18,7 @@ public static partial class ParkingServer
         var app = builder.Build();
         MapHome(app, store);
         MapAccounts(app, store);
+        MapCars(app, store);
         return app;
     }
 

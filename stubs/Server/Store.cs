@@ -10,8 +10,12 @@ public class Store
     // Reference data from the seed file.
     public List<Parking> Parkings { get; set; } = new();
 
+    public List<Make> CarMakes { get; set; } = new();
+
     // What the app creates.
     public List<User> Users { get; } = new();
+    public List<EP24C_Cars> Cars { get; } = new();
+    public List<Card> Cards { get; } = new();
 
     int lastId;
 
@@ -53,4 +57,18 @@ public class User
     {
         Id = Id, IdMaster = IdMaster, Type = Type, Email = Email, FirstName = FirstName, LastName = LastName, QRCode = QRCode
     };
+}
+
+public class Make
+{
+    public long Id { get; set; }
+    public string Description { get; set; }
+    public List<CarsDetailModel> Models { get; set; } = new();
+}
+
+/// <summary>A stored card: the vault keeps its last four digits and its expiry, not the number.</summary>
+public class Card
+{
+    public int IdUser { get; set; }
+    public CreditCard Data { get; set; }
 }

@@ -78,7 +78,6 @@ namespace VelroVio.Views
                 if (response?.Status == true)
                 {
                     await DisplayAlert("SUCCESSO!", "Dati inseriti correttamente", "OK");
-                    await Navigation.PopAsync();
                 }
                 else
                 {
