@@ -57,6 +57,20 @@ public sealed class Phone : IDisposable
         return phone.Start();
     }
 
+    /// <summary>The app started, signed in silently as an employee (Type 1) of a master account.</summary>
+    public static Phone SignedInAsEmployee()
+    {
+        var phone = WithServer();
+        var master = phone.Register("mario.rossi@example.it", "segreto1");
+        new ApiServices().AdduserSlave(App.masterUrl, new SlaveOptions
+        {
+            IdMaster = master, FirstName = "Anna", LastName = "Bianchi", Email = "anna.bianchi@example.it", Password = "segreto2"
+        }).Wait();
+        Settings.lastEmail = "anna.bianchi@example.it";
+        Settings.lastPassword = "segreto2";
+        return phone.Start();
+    }
+
     public Phone Start()
     {
         Screen = new Screen();

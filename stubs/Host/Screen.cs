@@ -229,7 +229,7 @@ public sealed class Screen : IDisposable
         Find(Items(Page), key).Element as View is { } view && view is ListView or ItemsView ? view : throw new ArgumentException($"{key} is not a list");
 
     static Item Find(List<Item> items, string key) =>
-        items.FirstOrDefault(i => i.Key == key) ?? throw new ArgumentException($"nothing on screen is \"{key}\"");
+        items.FirstOrDefault(i => i.Key == key) ?? items.FirstOrDefault(i => i.Text == key && i.Kind != "label") ?? throw new ArgumentException($"nothing on screen is \"{key}\"");
 
     // ---- what the screen shows ----
 
@@ -310,7 +310,7 @@ public sealed class Screen : IDisposable
         names.TryGetValue(element, out var name);
         Item Add(string kind, string key, string value = null)
         {
-            var item = new Item { Element = element, Kind = kind, Key = name ?? key, Value = value };
+            var item = new Item { Element = element, Kind = kind, Key = name ?? key, Text = key, Value = value ?? (name != null && key != null ? Quote(key) : null) };
             items.Add(item);
             return item;
         }
@@ -319,7 +319,7 @@ public sealed class Screen : IDisposable
             case Label label:
                 if (label.FormattedText != null)
                     foreach (var span in label.FormattedText.Spans.Where(s => s.GestureRecognizers.Any()))
-                        items.Add(new Item { Element = span, Owner = label, Kind = "tap", Key = span.Text });
+                        items.Add(new Item { Element = span, Owner = label, Kind = "tap", Key = span.Text, Text = span.Text });
                 var text = label.Text ?? label.FormattedText?.ToString();
                 if (!string.IsNullOrEmpty(text))
                     Add("label", text, Quote(text));
@@ -423,11 +423,12 @@ public sealed class Screen : IDisposable
         public Element Owner { get; init; }
         public string Kind { get; init; }
         public string Key { get; set; }
+        public string Text { get; init; }
         public string Value { get; init; }
 
         string ShownKey => Key.Contains(' ') ? Quote(Key) : Key;
 
-        public string Short => Kind == "label" && Value == Quote(Key) ? Value : Value == null ? $"{Kind} {ShownKey}" : $"{Kind} {ShownKey} = {Value}";
+        public string Short => Kind == "label" && Key == Text ? Value : Value == null ? $"{Kind} {ShownKey}" : $"{Kind} {ShownKey} = {Value}";
 
         public override string ToString() => Short;
     }

@@ -19,6 +19,7 @@ public static partial class ParkingServer
         MapHome(app, store);
         MapAccounts(app, store);
         MapCars(app, store);
+        MapProfile(app, store);
         return app;
     }
 

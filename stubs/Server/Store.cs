@@ -16,12 +16,16 @@ public class Store
     public List<User> Users { get; } = new();
     public List<EP24C_Cars> Cars { get; } = new();
     public List<Card> Cards { get; } = new();
+    public List<UserMaster> Billing { get; } = new();
 
     int lastId;
 
     public int NextId() => ++lastId;
 
     public User FindUser(int id) => Users.FirstOrDefault(u => u.Id == id);
+
+    /// <summary>The master account of a user (itself for a master); 0 when there is no such user.</summary>
+    public int MasterOf(int idUser) => FindUser(idUser)?.IdMaster ?? 0;
 
     public static Store Load(string seedFile) =>
         JsonSerializer.Deserialize<Store>(File.ReadAllText(seedFile), new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
