@@ -1,6 +1,7 @@
 // Test helper: the app on the host, against the server replacement started on 127.0.0.1.
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
@@ -9,6 +10,7 @@ using VelroVio.Host;
 using VelroVio.Models;
 using VelroVio.Server;
 using VelroVio.Services;
+using VelroVio.Views;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -73,6 +75,8 @@ public sealed class Phone : IDisposable
 
     public Phone Start()
     {
+        // A new start is a new process on a phone: the app's static state starts empty.
+        typeof(AddSubscriptionPage).GetField("Model", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Screen = new Screen();
         Text = Screen.Show();
         return this;

@@ -8,10 +8,12 @@ namespace VelroVio.Host;
 
 sealed class HostEnvironment : IEnvironment
 {
+    readonly DropIn dropIn;
+
+    public HostEnvironment(DropIn dropIn) => this.dropIn = dropIn;
+
     /// <summary>Shows the app anew from its first page, on the same App.</summary>
     public void RestartApplication() => Application.Current.MainPage = new NavigationPage(new MainPage());
 
-    public void ClearBraintreeClients()
-    {
-    }
+    public void ClearBraintreeClients() => dropIn.Clear();
 }

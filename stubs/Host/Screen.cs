@@ -32,7 +32,8 @@ public sealed class Screen : IDisposable
         Device.PlatformServices = new PlatformServices(loop);
         DependencyService.RegisterSingleton<ISystemResourcesProvider>(new SystemResources());
         DependencyService.RegisterSingleton<IDeserializer>(new MemoryProperties());
-        DependencyService.RegisterSingleton<IEnvironment>(new HostEnvironment());
+        DependencyService.RegisterSingleton<IPayService>(DropIn);
+        DependencyService.RegisterSingleton<IEnvironment>(new HostEnvironment(DropIn));
         MessagingCenter.Subscribe<Page, AlertArguments>(alertSubscriber, Page.AlertSignalName, (_, alert) => alerts.Add(alert));
         Do(() =>
         {
@@ -42,6 +43,8 @@ public sealed class Screen : IDisposable
     }
 
     public App App { get; private set; }
+
+    public DropIn DropIn { get; } = new();
 
     /// <summary>The page on top, as the user sees it.</summary>
     public Page Page { get; private set; }
@@ -299,6 +302,12 @@ public sealed class Screen : IDisposable
             var n = 1;
             foreach (var item in group)
                 item.Key = $"{group.Key}#{n++}";
+        }
+        foreach (var group in items.Where(i => i.Kind != "label").GroupBy(i => i.Key))
+        {
+            var n = 1;
+            foreach (var item in group.Skip(1))
+                item.Key = $"{group.Key}#{++n}";
         }
         return items;
     }

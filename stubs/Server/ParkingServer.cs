@@ -20,6 +20,9 @@ public static partial class ParkingServer
         MapAccounts(app, store);
         MapCars(app, store);
         MapProfile(app, store);
+        MapSubscriptions(app, store);
+        MapPayments(app, store);
+        MapDocuments(app, store);
         return app;
     }
 

@@ -11,12 +11,16 @@ public class Store
     public List<Parking> Parkings { get; set; } = new();
 
     public List<Make> CarMakes { get; set; } = new();
+    public List<SubscriptionType> SubscriptionTypes { get; set; } = new();
+    public List<Document> Documents { get; set; } = new();
 
     // What the app creates.
     public List<User> Users { get; } = new();
     public List<EP24C_Cars> Cars { get; } = new();
     public List<Card> Cards { get; } = new();
     public List<UserMaster> Billing { get; } = new();
+    public List<Subscription> Subscriptions { get; } = new();
+    public Gateway Gateway { get; } = new();
 
     int lastId;
 
@@ -39,6 +43,9 @@ public class Parking
     public string City { get; set; }
     public double Latitude { get; set; }
     public double Longitude { get; set; }
+    public int BraintreeId { get; set; }
+    public short MaxPlates { get; set; }
+    public double HourlyRate { get; set; }
 
     public ParkingMapExtendedAPI ToMapEntry() => new()
     {
@@ -75,4 +82,51 @@ public class Card
 {
     public int IdUser { get; set; }
     public CreditCard Data { get; set; }
+}
+
+public class SubscriptionType
+{
+    public int Id { get; set; }
+    public int IdParking { get; set; }
+    public string Name { get; set; }
+    public int Quantity { get; set; }
+    public string TemporalUnity { get; set; }
+    public double Price { get; set; }
+
+    /// <summary>The last day of a period of this type starting on the given day.</summary>
+    public DateTime End(DateTime from) => TemporalUnity switch
+    {
+        "D" => from.Date.AddDays(Quantity).AddDays(-1),
+        "M" => from.Date.AddMonths(Quantity).AddDays(-1),
+        _ => from.Date.AddYears(Quantity).AddDays(-1)
+    };
+}
+
+public class Subscription
+{
+    public long Id { get; set; }
+    public int IdUser { get; set; }
+    public SubscriptionType Type { get; set; }
+    public DateTime FromDate { get; set; }
+    public DateTime ToDate { get; set; }
+    public double Amount { get; set; }
+    public bool Paid { get; set; }
+    public List<int> Cars { get; } = new();
+
+    public bool Expired => ToDate.Date < DateTime.Today;
+}
+
+/// <summary>An accounting document of the customer with that e-mail (reference data).</summary>
+public class Document
+{
+    public string Email { get; set; }
+    public int IdDoc { get; set; }
+    public int DocYear { get; set; }
+    public int TypeDoc { get; set; }
+    public DateTime Date { get; set; }
+    public int IdParking { get; set; }
+    public string Plate { get; set; }
+    public double Total { get; set; }
+
+    public string Description => TypeDoc switch { 4 => "FATTURA", 6 => "NOTA DI CREDITO", 15 => "SCONTRINO", _ => "DOCUMENTO" };
 }

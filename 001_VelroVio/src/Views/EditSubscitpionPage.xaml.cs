@@ -279,7 +279,10 @@ namespace VelroVio.Views
                     });
                 }
             }else
+            {
+                loaderLayout.IsVisible = false;
                 await DisplayAlert("", "Non è possibile effettuare il pagamento online per questa sosta!", "OK");
+            }
 
 
             // The button is re-enabled right after the drop-in screen is shown, while the success
