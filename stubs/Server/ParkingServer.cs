@@ -23,6 +23,7 @@ public static partial class ParkingServer
         MapSubscriptions(app, store);
         MapPayments(app, store);
         MapDocuments(app, store);
+        MapStops(app, store);
         return app;
     }
 

@@ -13,6 +13,7 @@ public class Store
     public List<Make> CarMakes { get; set; } = new();
     public List<SubscriptionType> SubscriptionTypes { get; set; } = new();
     public List<Document> Documents { get; set; } = new();
+    public List<Stop> Stops { get; set; } = new();
 
     // What the app creates.
     public List<User> Users { get; } = new();
@@ -31,8 +32,13 @@ public class Store
     /// <summary>The master account of a user (itself for a master); 0 when there is no such user.</summary>
     public int MasterOf(int idUser) => FindUser(idUser)?.IdMaster ?? 0;
 
-    public static Store Load(string seedFile) =>
-        JsonSerializer.Deserialize<Store>(File.ReadAllText(seedFile), new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+    public static Store Load(string seedFile)
+    {
+        var store = JsonSerializer.Deserialize<Store>(File.ReadAllText(seedFile), new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+        foreach (var stop in store.Stops)
+            stop.FromDate = DateTime.Now.AddMinutes(-stop.StartedMinutesAgo);
+        return store;
+    }
 }
 
 public class Parking
@@ -129,4 +135,19 @@ public class Document
     public double Total { get; set; }
 
     public string Description => TypeDoc switch { 4 => "FATTURA", 6 => "NOTA DI CREDITO", 15 => "SCONTRINO", _ => "DOCUMENTO" };
+}
+
+/// <summary>A car parked in a car park (reference data: it came in that many minutes before the server started).</summary>
+public class Stop
+{
+    public long Id { get; set; }
+    public string Plate { get; set; }
+    public int IdParking { get; set; }
+    public int StartedMinutesAgo { get; set; }
+    public bool Paid { get; set; }
+
+    public DateTime FromDate { get; set; }
+
+    /// <summary>The car park's hourly rate for every hour started since the car came in.</summary>
+    public double AmountDue(Parking parking) => Math.Ceiling((DateTime.Now - FromDate).TotalHours) * parking.HourlyRate;
 }

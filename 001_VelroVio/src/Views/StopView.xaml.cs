@@ -287,6 +287,7 @@ namespace VelroVio.Views
             // Runs on every path, including failures, so the full-page loader never stays over the
             // page.
             loaderLayout.IsVisible = false;
+            ReturnToStop(sender, EventArgs.Empty);
         }
 
         private async void OnDropUIError(object sender, string e)
@@ -304,6 +305,7 @@ namespace VelroVio.Views
             }
 
             loaderLayout.IsVisible = false;
+            ReturnToStop(sender, EventArgs.Empty);
             // Shown on the application's main page rather than this page, so the alert still
             // appears when the drop-in callback arrives.
             await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("ERRORE", "Pagamento non andato a buon fine", "Ok");
