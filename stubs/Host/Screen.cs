@@ -387,16 +387,15 @@ public sealed class Screen : IDisposable
             Collect(child, names, items);
     }
 
-    static string FirstText(Element element) => element switch
-    {
-        Label label => label.Text,
-        Image image => FileOf(image.Source),
-        _ => ((IElementController)element).LogicalChildren.Select(FirstText).FirstOrDefault(t => !string.IsNullOrEmpty(t))
-    };
+    // A tappable element is known by its first text, else by its first image.
+    static string FirstText(Element element) => First<Label>(element)?.Text ?? FileOf(First<Image>(element)?.Source);
+
+    static T First<T>(Element element) where T : Element => element as T
+        ?? ((IElementController)element).LogicalChildren.Select(First<T>).FirstOrDefault(found => found != null);
 
     static string FileOf(ImageSource source) => source is FileImageSource file ? file.File : source == null ? null : "image";
 
-    static string Quote(string text) => "\"" + text + "\"";
+    static string Quote(string text) => "\"" + text?.Replace("\n", "\\n") + "\"";
 
     static List<string> Words(string command)
     {

@@ -24,6 +24,7 @@ public static partial class ParkingServer
         MapPayments(app, store);
         MapDocuments(app, store);
         MapStops(app, store);
+        MapDisability(app, store);
         return app;
     }
 

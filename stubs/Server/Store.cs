@@ -22,6 +22,7 @@ public class Store
     public List<UserMaster> Billing { get; } = new();
     public List<Subscription> Subscriptions { get; } = new();
     public Gateway Gateway { get; } = new();
+    public List<DisabilityRequest> DisabilityRequests { get; } = new();
 
     int lastId;
 
@@ -150,4 +151,13 @@ public class Stop
 
     /// <summary>The car park's hourly rate for every hour started since the car came in.</summary>
     public double AmountDue(Parking parking) => Math.Ceiling((DateTime.Now - FromDate).TotalHours) * parking.HourlyRate;
+}
+
+/// <summary>A disability request with its attachments; an operator sets it active (Status 1) or refused.</summary>
+public class DisabilityRequest
+{
+    public int IdUser { get; set; }
+    public UsersDisability Data { get; set; }
+    public List<UserDisabilityAttach> Attaches { get; set; } = new();
+    public List<UsersDisabilityCars> Cars { get; } = new();
 }

@@ -75,6 +75,8 @@ namespace VelroVio.Views
                 AvailableCarList.IsEnabled = true;
                 AvailableCarList.IsVisible = true;
             }
+            else
+                AvailableCarList.IsVisible = false;
         }
         //Aggiungi targa a richiesta
         private async void UpdatePlate_Clicked(object sender, System.EventArgs e)
