@@ -19,8 +19,7 @@ public class DisabilityTests
 
     static Phone OnRequests(Action<Phone> setUp)
     {
-        var phone = Phone.SignedIn();
-        setUp(phone);
+        var phone = Phone.SignedIn(setUp);
         phone.Do("tap ProfileBtn", "tap \"Account Personale\"", "tap \"Portale Handicap\"");
         return phone;
     }
@@ -105,8 +104,7 @@ public class DisabilityTests
         using var phone = OnRequests(p =>
         {
             request = Add(p, 1, DateTime.Today.AddMonths(6));
-            foreach (var plate in new[] { "AB123CD", "XY987ZW" })
-                p.Store.Cars.Add(new EP24C_Cars { Id = p.Store.NextId(), IdMaster = p.Store.Users[0].Id, Plate = plate });
+            p.AddCars("AB123CD", "XY987ZW");
         });
         phone.Do("rowtap DisabilitiesList 0 EditWhite.png");
         Assert.Contains("list list#2 = 2 rows", phone.Text);
@@ -126,18 +124,15 @@ public class DisabilityTests
     [Fact]
     public void The_home_screen_warns_of_active_requests_ending_within_30_days()
     {
-        using (var phone = Phone.WithServer())
+        using var phone = Phone.SignedIn(p =>
         {
-            phone.Register("mario.rossi@example.it", "segreto1");
-            Add(phone, 1, DateTime.Today.AddDays(30));
-            Add(phone, 1, DateTime.Today.AddDays(31));
-            Add(phone, 0, DateTime.Today.AddDays(5));
-            VelroVio.Helpers.Settings.lastEmail = "mario.rossi@example.it";
-            VelroVio.Helpers.Settings.lastPassword = "segreto1";
-            Assert.Contains("alert \"Attenzione\" \"É stato trovato 1 documento di disabilità prossimo alla scadenza.\" [OK]", phone.Start().Text);
+            Add(p, 1, DateTime.Today.AddDays(30));
+            Add(p, 1, DateTime.Today.AddDays(31));
+            Add(p, 0, DateTime.Today.AddDays(5));
+        });
+        Assert.Contains("alert \"Attenzione\" \"É stato trovato 1 documento di disabilità prossimo alla scadenza.\" [OK]", phone.Text);
 
-            Add(phone, 1, DateTime.Today);
-            Assert.Contains("alert \"Attenzione\" \"Sono stati trovati 2 documenti di disabilità prossimi alla scadenza.\" [OK]", phone.Restart().Text);
-        }
+        Add(phone, 1, DateTime.Today);
+        Assert.Contains("alert \"Attenzione\" \"Sono stati trovati 2 documenti di disabilità prossimi alla scadenza.\" [OK]", phone.Restart().Text);
     }
 }

@@ -50,12 +50,13 @@ public sealed class Phone : IDisposable
     public static Phone Started() => WithServer().Start();
 
     /// <summary>The app started, signed in silently with an account made beforehand.</summary>
-    public static Phone SignedIn(string email = "mario.rossi@example.it", string password = "segreto1")
+    public static Phone SignedIn(Action<Phone> beforeStart = null, string email = "mario.rossi@example.it", string password = "segreto1")
     {
         var phone = WithServer();
         phone.Register(email, password);
         Settings.lastEmail = email;
         Settings.lastPassword = password;
+        beforeStart?.Invoke(phone);
         return phone.Start();
     }
 
@@ -97,6 +98,13 @@ public sealed class Phone : IDisposable
     {
         Screen.Dispose();
         return Start();
+    }
+
+    /// <summary>Puts cars with these plates on the first account, as if added earlier.</summary>
+    public void AddCars(params string[] plates)
+    {
+        foreach (var plate in plates)
+            Store.Cars.Add(new EP24C_Cars { Id = Store.NextId(), IdMaster = Store.Users[0].Id, Plate = plate });
     }
 
     /// <summary>The server replacement's data.</summary>

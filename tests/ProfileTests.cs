@@ -100,8 +100,7 @@ public class ProfileTests
     {
         using var phone = Phone.SignedIn();
         var master = phone.Store.Users.Single().Id;
-        foreach (var plate in new[] { "AB123CD", "XY987ZW" })
-            phone.Store.Cars.Add(new EP24C_Cars { Id = phone.Store.NextId(), IdMaster = master, Plate = plate });
+        phone.AddCars("AB123CD", "XY987ZW");
         phone.Store.Users.Add(new VelroVio.Server.User { Id = phone.Store.NextId(), IdMaster = master, Type = 1, FirstName = "Anna", LastName = "Bianchi" });
         phone.Store.Users.Add(new VelroVio.Server.User { Id = phone.Store.NextId(), IdMaster = master, Type = 1, FirstName = "Luca", LastName = "Verdi" });
         foreach (var lastFour in new[] { "1111", "4444" })
@@ -126,7 +125,7 @@ public class ProfileTests
     public void An_employee_cannot_manage_employees_cards_cars_or_billing()
     {
         using var phone = Phone.SignedInAsEmployee();
-        phone.Store.Cars.Add(new EP24C_Cars { Id = phone.Store.NextId(), IdMaster = phone.Store.Users[0].Id, Plate = "AB123CD" });
+        phone.AddCars("AB123CD");
 
         phone.Do("tap ProfileBtn");
         Assert.DoesNotContain("Dipendenti", phone.Text);

@@ -10,8 +10,7 @@ public class SubscriptionTests
     static Phone WithCars(params string[] plates)
     {
         var phone = Phone.SignedIn();
-        foreach (var plate in plates)
-            phone.Store.Cars.Add(new EP24C_Cars { Id = phone.Store.NextId(), IdMaster = phone.Store.Users[0].Id, Plate = plate });
+        phone.AddCars(plates);
         return phone;
     }
 

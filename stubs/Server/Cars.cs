@@ -19,7 +19,7 @@ public static partial class ParkingServer
     /// <summary>Adds a car for its master account; null when added, else the refusal.</summary>
     static APIResponse AddCar(Store store, EP24C_Cars car)
     {
-        var plate = car.Plate?.Replace(" ", "").ToUpperInvariant();
+        var plate = PlateOf(car.Plate);
         if (string.IsNullOrEmpty(plate) || store.FindUser(car.IdMaster) == null)
             return new APIResponse { Status = false, Message = "Targa o utente non validi" };
         if (store.Cars.Any(c => c.IdMaster == car.IdMaster && c.Plate == plate))
@@ -54,6 +54,9 @@ public static partial class ParkingServer
         });
         return null;
     }
+
+    /// <summary>A plate as stored: upper case, without spaces.</summary>
+    static string PlateOf(string typed) => typed?.Replace(" ", "").ToUpperInvariant();
 
     static bool Luhn(string digits)
     {

@@ -12,7 +12,7 @@ public static partial class ParkingServer
         {
             lock (store)
             {
-                var stop = store.Stops.FirstOrDefault(s => !s.Paid && s.Plate == plate?.Replace(" ", "").ToUpperInvariant());
+                var stop = store.Stops.FirstOrDefault(s => !s.Paid && s.Plate == PlateOf(plate));
                 if (stop == null)
                     return Results.NotFound();
                 var parking = store.Parkings.First(p => p.Id == stop.IdParking);
