@@ -32,10 +32,4 @@ namespace Com.Belvitia.Api
 	public partial class PaymentMethodNonce : global::Java.Lang.Object {
 		protected PaymentMethodNonce (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 	}
-
-	/// <summary>The kind of payment method chosen in the drop-in.</summary>
-	[global::Android.Runtime.Register ("com/belvitia/api/DropInPaymentMethod", DoNotGenerateAcw=true)]
-	public partial class DropInPaymentMethod : global::Java.Lang.Object {
-		protected DropInPaymentMethod (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
-	}
 }

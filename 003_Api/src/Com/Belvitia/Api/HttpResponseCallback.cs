@@ -52,3 +52,5 @@ namespace Com.Belvitia.Api
         }
     }
 }
+
+internal delegate void _JniMarshal_PPLL_V (IntPtr jnienv, IntPtr klass, IntPtr p0, IntPtr p1);
