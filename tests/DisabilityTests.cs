@@ -49,20 +49,18 @@ public class DisabilityTests
     [Fact]
     public void Expired_requests_hide_when_unticked_and_the_list_grows_by_ten_as_it_scrolls()
     {
-        using var phone = OnRequests(p =>
-        {
-            Add(p, 1, DateTime.Today.AddDays(-1), daysAgo: 30);
-            for (var i = 0; i < 14; i++)
-                Add(p, 2, DateTime.Today.AddMonths(6), daysAgo: i + 1);
-        });
+        using var phone = Phone.SignedIn(email: Phone.SeededEmail);
+        Assert.Contains("alert \"Attenzione\" \"É stato trovato 1 documento di disabilità prossimo alla scadenza.\" [OK]", phone.Text);
+        phone.Do("answer OK", "tap ProfileBtn", "tap \"Account Personale\"", "tap \"Portale Handicap\"");
         Assert.Contains("list DisabilitiesList = 10 rows", phone.Text);
 
         phone.Do("scroll DisabilitiesList");
-        Assert.Contains("list DisabilitiesList = 15 rows", phone.Text);
-        Assert.Contains("[14] ", phone.Text);
+        Assert.Contains("list DisabilitiesList = 12 rows", phone.Text);
+        Assert.Contains("[11] ", phone.Text);
 
         phone.Do("set ShowExpired off");
-        Assert.Contains("list DisabilitiesList = 14 rows", phone.Text);
+        Assert.Contains("list DisabilitiesList = 4 rows", phone.Text);
+        Assert.Contains("| \"Respinta\" |", phone.Text);
         Assert.DoesNotContain("Scaduta", phone.Text);
     }
 

@@ -50,7 +50,10 @@ public sealed class Phone : IDisposable
     public static Phone Started() => WithServer().Start();
 
     /// <summary>The app started, signed in silently with an account made beforehand.</summary>
-    public static Phone SignedIn(Action<Phone> beforeStart = null, string email = "mario.rossi@example.it", string password = "segreto1")
+    /// <summary>The e-mail whose account the server replacement's seed file gives documents, disability requests and a paid subscription.</summary>
+    public const string SeededEmail = "mario.rossi@example.it";
+
+    public static Phone SignedIn(Action<Phone> beforeStart = null, string email = "giulia.verdi@example.it", string password = "segreto1")
     {
         var phone = WithServer();
         phone.Register(email, password);
@@ -64,7 +67,7 @@ public sealed class Phone : IDisposable
     public static Phone SignedInAsEmployee()
     {
         var phone = WithServer();
-        var master = phone.Register("mario.rossi@example.it", "segreto1");
+        var master = phone.Register("giulia.verdi@example.it", "segreto1");
         new ApiServices().AdduserSlave(App.masterUrl, new SlaveOptions
         {
             IdMaster = master, FirstName = "Anna", LastName = "Bianchi", Email = "anna.bianchi@example.it", Password = "segreto2"

@@ -124,15 +124,15 @@ public class SubscriptionTests
     [Fact]
     public void Renewal_is_offered_only_near_the_end_and_extends_by_the_types_length()
     {
-        using var phone = WithCars();
+        using var phone = Phone.SignedIn(email: Phone.SeededEmail);
+        var near = Assert.Single(phone.Store.Subscriptions);
         var far = Add(phone, 4, DateTime.Today, paid: true);
-        var near = Add(phone, 1, DateTime.Today.AddDays(-25), paid: true);
-        phone.Do("tap ProfileBtn", "tap Abbonamenti", "rowtap SubscriptionList 0 EditWhite.png");
+        phone.Do("answer OK", "tap ProfileBtn", "tap Abbonamenti", "rowtap SubscriptionList 1 EditBlue.png");
         Assert.DoesNotContain("Rinnova", phone.Text);
 
-        phone.Do("back", "rowtap SubscriptionList 1 EditBlue.png", "tap Rinnova");
+        phone.Do("back", "rowtap SubscriptionList 0 EditWhite.png", "tap Rinnova");
         Assert.Contains("alert \"Successo!\" \"Abbonamento Rinnovato\" [OK]", phone.Text);
-        var from = DateTime.Today.AddDays(-25).AddMonths(1);
+        var from = DateTime.Today.AddDays(-20).AddMonths(1);
         Assert.Equal((from, from.AddMonths(1).AddDays(-1), false), (near.FromDate, near.ToDate, near.Paid));
         Assert.True(far.Paid);
     }
@@ -179,8 +179,8 @@ public class SubscriptionTests
     [Fact]
     public void Documents_are_searched_by_dates_type_and_plate_and_printed_as_pdf()
     {
-        using var phone = WithCars();
-        phone.Do("tap ProfileBtn", "tap Abbonamenti", "tap \"Visualizza Documenti\"", "set date#1 01/01/2026", "set ToDate 31/12/2026", "tap Cerca");
+        using var phone = Phone.SignedIn(email: Phone.SeededEmail);
+        phone.Do("answer OK", "tap ProfileBtn", "tap Abbonamenti", "tap \"Visualizza Documenti\"", "set date#1 01/01/2026", "set ToDate 31/12/2026", "tap Cerca");
         Assert.Contains("list DocumentList = 3 rows", phone.Text);
 
         phone.Do("set picker#1 FATTURA", "tap Cerca");

@@ -15,6 +15,7 @@ public static partial class ParkingServer
                     return new APIResponse { Status = false, Message = "Email già registrata" };
                 var id = store.NextId();
                 store.Users.Add(new User { Id = id, IdMaster = id, Type = 0, Email = options.Email, Password = options.Password, QRCode = NewCode() });
+                GiveHistory(store, id, options.Email);
                 return new APIResponse { Status = true, Message = id.ToString() };
             }
         });
@@ -55,6 +56,32 @@ public static partial class ParkingServer
             lock (store)
                 return store.FindUser(id) is { } user ? Results.Ok(user.ToApi()) : Results.NotFound();
         });
+    }
+
+    /// <summary>Gives a new account the disability requests and subscriptions that the seed file holds for its e-mail.</summary>
+    static void GiveHistory(Store store, int idUser, string email)
+    {
+        foreach (var history in store.Histories.Where(h => Same(h.Email, email)))
+        {
+            foreach (var r in history.DisabilityRequests)
+                store.DisabilityRequests.Add(new DisabilityRequest
+                {
+                    IdUser = idUser,
+                    Data = new UsersDisability
+                    {
+                        Id = store.NextId(), DtInsert = store.Started.AddDays(-r.InsertedDaysAgo), DtDeadline = store.Started.AddDays(r.DeadlineInDays), Status = r.Status
+                    }
+                });
+            foreach (var past in history.Subscriptions)
+            {
+                var type = store.SubscriptionTypes.First(t => t.Id == past.IdType);
+                var from = store.Started.AddDays(-past.StartedDaysAgo);
+                store.Subscriptions.Add(new Subscription
+                {
+                    Id = store.NextId(), IdUser = idUser, Type = type, FromDate = from, ToDate = type.End(from), Amount = type.Price, Paid = past.Paid
+                });
+            }
+        }
     }
 
     static bool Same(string email, string other) => string.Equals(email?.Trim(), other?.Trim(), StringComparison.OrdinalIgnoreCase);

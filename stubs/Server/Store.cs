@@ -14,6 +14,10 @@ public class Store
     public List<SubscriptionType> SubscriptionTypes { get; set; } = new();
     public List<Document> Documents { get; set; } = new();
     public List<Stop> Stops { get; set; } = new();
+    public List<History> Histories { get; set; } = new();
+
+    /// <summary>The day the server started, from which the histories' days count.</summary>
+    public DateTime Started { get; } = DateTime.Today;
 
     // What the app creates.
     public List<User> Users { get; } = new();
@@ -151,6 +155,30 @@ public class Stop
 
     /// <summary>The car park's hourly rate for every hour started since the car came in.</summary>
     public double AmountDue(Parking parking) => Math.Ceiling((DateTime.Now - FromDate).TotalHours) * parking.HourlyRate;
+}
+
+/// <summary>What the account with that e-mail comes with when it is created (reference data).</summary>
+public class History
+{
+    public string Email { get; set; }
+    public List<PastRequest> DisabilityRequests { get; set; } = new();
+    public List<PastSubscription> Subscriptions { get; set; } = new();
+}
+
+/// <summary>A disability request sent that many days before the server started, ending that many days after it.</summary>
+public class PastRequest
+{
+    public int InsertedDaysAgo { get; set; }
+    public int DeadlineInDays { get; set; }
+    public int Status { get; set; }
+}
+
+/// <summary>A subscription of that type, started that many days before the server started.</summary>
+public class PastSubscription
+{
+    public int IdType { get; set; }
+    public int StartedDaysAgo { get; set; }
+    public bool Paid { get; set; }
 }
 
 /// <summary>A disability request with its attachments; an operator sets it active (Status 1) or refused.</summary>
