@@ -14,16 +14,8 @@ public class SubscriptionTests
         return phone;
     }
 
-    static Subscription Add(Phone phone, int type, DateTime from, bool paid = false)
-    {
-        var kind = phone.Store.SubscriptionTypes.Single(t => t.Id == type);
-        var subscription = new Subscription
-        {
-            Id = phone.Store.NextId(), IdUser = phone.Store.Users[0].Id, Type = kind, FromDate = from, ToDate = kind.End(from), Amount = kind.Price, Paid = paid
-        };
-        phone.Store.Subscriptions.Add(subscription);
-        return subscription;
-    }
+    static Subscription Add(Phone phone, int type, DateTime from, bool paid = false) =>
+        phone.Store.AddSubscription(phone.Store.Users[0].Id, phone.Store.SubscriptionTypes.Single(t => t.Id == type), from, paid);
 
     [Fact]
     public void Subscriptions_are_listed_expanded_and_an_unpaid_one_deleted()

@@ -73,14 +73,7 @@ public static partial class ParkingServer
                     }
                 });
             foreach (var past in history.Subscriptions)
-            {
-                var type = store.SubscriptionTypes.First(t => t.Id == past.IdType);
-                var from = store.Started.AddDays(-past.StartedDaysAgo);
-                store.Subscriptions.Add(new Subscription
-                {
-                    Id = store.NextId(), IdUser = idUser, Type = type, FromDate = from, ToDate = type.End(from), Amount = type.Price, Paid = past.Paid
-                });
-            }
+                store.AddSubscription(idUser, store.SubscriptionTypes.First(t => t.Id == past.IdType), store.Started.AddDays(-past.StartedDaysAgo), past.Paid);
         }
     }
 

@@ -37,6 +37,17 @@ public class Store
     /// <summary>The master account of a user (itself for a master); 0 when there is no such user.</summary>
     public int MasterOf(int idUser) => FindUser(idUser)?.IdMaster ?? 0;
 
+    /// <summary>Adds a subscription of that type for the user, from that day to the end its type gives, at the type's price.</summary>
+    public Subscription AddSubscription(int idUser, SubscriptionType type, DateTime from, bool paid = false)
+    {
+        var subscription = new Subscription
+        {
+            Id = NextId(), IdUser = idUser, Type = type, FromDate = from.Date, ToDate = type.End(from), Amount = type.Price, Paid = paid
+        };
+        Subscriptions.Add(subscription);
+        return subscription;
+    }
+
     public static Store Load(string seedFile)
     {
         var store = JsonSerializer.Deserialize<Store>(File.ReadAllText(seedFile), new JsonSerializerOptions { PropertyNameCaseInsensitive = true });

@@ -32,12 +32,7 @@ public static partial class ParkingServer
                 var type = store.SubscriptionTypes.FirstOrDefault(t => t.Id == create.SubscriptionType && t.IdParking == create.IdParking);
                 if (type == null || store.FindUser(create.IdUser) == null)
                     return new APIResponse { Status = false, Message = "Parcheggio o tipologia non validi" };
-                var subscription = new Subscription
-                {
-                    Id = store.NextId(), IdUser = create.IdUser, Type = type, FromDate = create.FromDate.Date, ToDate = type.End(create.FromDate),
-                    Amount = type.Price
-                };
-                store.Subscriptions.Add(subscription);
+                var subscription = store.AddSubscription(create.IdUser, type, create.FromDate);
                 return new APIResponse { Status = true, Message = subscription.Id.ToString() };
             }
         });
