@@ -71,15 +71,15 @@ public class DisabilityTests
         phone.Do("tap \"Nuova Richiesta\"", "set ScadenzaPicker 31/12/2030", "tap Galleria.png", "tap Fotocamera.png", "tap Galleria.png");
         Assert.Contains("alert \"Duplicato\" \"Questo file è già stato caricato.\" [OK]", phone.Text);
 
-        phone.Do("answer OK", "tap File.png");
-        Assert.Contains("alert \"Errore File Manager\" \"Dettagli: This functionality is not implemented", phone.Text);
-        Assert.Contains("label CountLabel = \"2 File\"", phone.Text);
+        phone.Do("answer OK", "tap File.png", "tap File.png");
+        Assert.Contains("alert \"Duplicato\" \"Questo file è già stato caricato.\" [OK]", phone.Text);
+        Assert.Contains("label CountLabel = \"3 File\"", phone.Text);
 
         phone.Do("answer OK", "tap Salva");
         Assert.Contains("alert \"Successo\" \"Richiesta inviata\" [OK]", phone.Text);
         Assert.Contains("| \"31/12/2030\" | \"In attesa\" |", phone.Text);
         var saved = Assert.Single(phone.Store.DisabilityRequests);
-        Assert.Equal(new[] { ".png", ".png" }, saved.Attaches.Select(a => a.FileExt));
+        Assert.Equal(new[] { ".png", ".png", ".pdf" }, saved.Attaches.Select(a => a.FileExt));
     }
 
     [Fact]

@@ -63,14 +63,14 @@ public class HomeScreenTests
     }
 
     [Fact]
-    public void Directions_icon_hands_the_address_to_the_maps_app_which_this_host_lacks()
+    public void Directions_icon_opens_the_maps_app_at_the_car_park()
     {
         using var phone = Phone.SignedIn();
-        phone.Do("row ParkingListView 0");
+        phone.Do("row ParkingListView 2");
 
-        phone.Do("rowtap ParkingListView 0 ThisPark.png");
+        phone.Do("rowtap ParkingListView 2 ThisPark.png");
 
-        Assert.Contains("! NotImplementedInReferenceAssemblyException", phone.Text);
+        Assert.Contains("maps app opened \"Corso Vittorio Emanuele II 53\" at 45.0622,7.6785 (Default)", phone.Text);
     }
 
     [Fact]

@@ -49,10 +49,10 @@ public sealed class Phone : IDisposable
     /// <summary>The app started with the server running.</summary>
     public static Phone Started() => WithServer().Start();
 
-    /// <summary>The app started, signed in silently with an account made beforehand.</summary>
     /// <summary>The e-mail whose account the server replacement's seed file gives documents, disability requests and a paid subscription.</summary>
     public const string SeededEmail = "mario.rossi@example.it";
 
+    /// <summary>The app started, signed in silently with an account made beforehand.</summary>
     public static Phone SignedIn(Action<Phone> beforeStart = null, string email = "giulia.verdi@example.it", string password = "segreto1")
     {
         var phone = WithServer();

@@ -26,6 +26,7 @@ public sealed class Screen : IDisposable
     readonly object alertSubscriber = new();
     readonly ConditionalWeakTable<ItemsView, Dictionary<object, View>> realizedRows = new();
     VisualElement focused;
+    Xamarin.Essentials.Location mapsShown = Xamarin.Essentials.Map.OpenedLocation;
 
     public Screen()
     {
@@ -256,6 +257,13 @@ public sealed class Screen : IDisposable
         }
         if (UserDialogs.Instance.LoadingTitle != null)
             text.AppendLine($"  loading \"{UserDialogs.Instance.LoadingTitle}\"");
+        // The maps app comes in front once, when the app has just asked it for a place.
+        if (Xamarin.Essentials.Map.OpenedLocation is { } location && location != mapsShown)
+        {
+            mapsShown = location;
+            var options = Xamarin.Essentials.Map.OpenedOptions;
+            text.AppendLine(FormattableString.Invariant($"  maps app opened \"{options?.Name}\" at {location.Latitude},{location.Longitude} ({options?.NavigationMode})"));
+        }
         foreach (var alert in alerts)
             text.AppendLine($"  alert \"{alert.Title}\" \"{alert.Message}\"" +
                             (alert.Accept != null ? $" [{alert.Accept}]" : "") + (alert.Cancel != null ? $" [{alert.Cancel}]" : ""));
