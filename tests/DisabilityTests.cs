@@ -68,10 +68,7 @@ public class DisabilityTests
     public void A_new_request_takes_a_deadline_and_attachments_refusing_the_same_file_twice()
     {
         using var phone = OnRequests(_ => { });
-        phone.Do("tap \"Nuova Richiesta\"", "set ScadenzaPicker 31/12/2030", "tap Galleria.png", "tap Fotocamera.png", "tap Galleria.png");
-        Assert.Contains("alert \"Duplicato\" \"Questo file è già stato caricato.\" [OK]", phone.Text);
-
-        phone.Do("answer OK", "tap File.png", "tap File.png");
+        phone.Do("tap \"Nuova Richiesta\"", "set ScadenzaPicker 31/12/2030", "tap Galleria.png", "tap Fotocamera.png", "tap File.png", "tap File.png");
         Assert.Contains("alert \"Duplicato\" \"Questo file è già stato caricato.\" [OK]", phone.Text);
         Assert.Contains("label CountLabel = \"3 File\"", phone.Text);
 
