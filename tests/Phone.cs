@@ -1,7 +1,6 @@
 // Test helper: the app on the host, against the server replacement started on 127.0.0.1.
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
@@ -79,8 +78,6 @@ public sealed class Phone : IDisposable
 
     public Phone Start()
     {
-        // A new start is a new process on a phone: the app's static state starts empty.
-        typeof(AddSubscriptionPage).GetField("Model", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Screen = new Screen();
         Text = Screen.Show();
         return this;

@@ -12,10 +12,10 @@ namespace VelroVio.Views
     public partial class AddSubscriptionPage : ContentPage
     {
         /// <summary>
-        /// Model is static, so it outlives this page instance: a later AddSubscriptionPage reuses
-        /// the first user, lists and choices, and OnAppearing reloads nothing once it is set.
+        /// Each page has its own Model, so a later AddSubscriptionPage starts from its own user
+        /// and empty choices; OnAppearing loads it once per page.
         /// </summary>
-        static SubscriptionViewModel Model;
+        SubscriptionViewModel Model;
         ApiServices services = new ApiServices();
         UserSlaveAPI user;
 
@@ -155,9 +155,10 @@ namespace VelroVio.Views
         {
             var picker = (Picker)sender;
             var subType = (SubscriptionTypesModel)picker.SelectedItem;
-            // The price is reset first, so a cleared plan selection shows zero and not the
-            // previous plan's price.
+            // The price and plan are reset first, so a cleared plan selection (a new car park)
+            // shows zero and is not submitted with the previous park's plan.
             Model.TotalPrice = 0;
+            Model.IdSubscription = 0;
             if (subType != null)
             {
                 Model.SubscriptionType = subType;
