@@ -62,6 +62,14 @@ public class DisabilityTests
         Assert.Contains("list DisabilitiesList = 4 rows", phone.Text);
         Assert.Contains("| \"Respinta\" |", phone.Text);
         Assert.DoesNotContain("Scaduta", phone.Text);
+
+        // Coming back to the list with expired requests hidden pages through the unexpired ones.
+        for (var i = 0; i < 7; i++)
+            Add(phone, 1, DateTime.Today.AddMonths(6), daysAgo: 3000 + i);
+        phone.Do("rowtap DisabilitiesList 1 EditBlue.png", "answer OK", "back");
+        Assert.Contains("list DisabilitiesList = 10 rows", phone.Text);
+        phone.Do("scroll DisabilitiesList");
+        Assert.Contains("list DisabilitiesList = 11 rows", phone.Text);
     }
 
     [Fact]

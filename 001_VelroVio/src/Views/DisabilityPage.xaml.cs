@@ -190,9 +190,11 @@ namespace VelroVio.Views
 
             Model.IsBusyCollection = true;
 
-            var disabilities = Model.DisabilityRequests.Skip(Model.Indexer);
-            disabilities = ShowExpired.IsChecked == true ? disabilities.Take(Model.Increment) : 
-                disabilities.Where(x => x.UsersDisability.DtDeadline.Date >= DateTime.Today).Take(Model.Increment);
+            // The rows shown are the first ones of the full or the unexpired list, so the next page
+            // starts after as many rows of that same list.
+            var disabilities = ShowExpired.IsChecked == true ? Model.DisabilityRequests :
+                Model.DisabilityRequests.Where(x => x.UsersDisability.DtDeadline.Date >= DateTime.Today);
+            disabilities = disabilities.Skip(Model.DisabilitiesToDisplay.Count).Take(Model.Increment);
 
             if (disabilities != null && disabilities.Any())
             {
