@@ -61,8 +61,12 @@ public class SubscriptionTests
         phone.Do("tap ProfileBtn", "tap Abbonamenti", "tap \"Nuovo Abbonamento\"", "tap conferma");
         Assert.Contains("alert \"Attenzione!\" \"Selezionare i campi obbligatori\" [OK]", phone.Text);
 
-        phone.Do("answer OK", "set \"Seleziona un parcheggio\" \"Parcheggio Centrale\"", "set date#1 31/01/2027",
-            "set \"Seleziona un tipo di abbonamento\" Mensile");
+        // Another car park clears the plan picked for the first one.
+        phone.Do("answer OK", "set \"Seleziona un parcheggio\" \"Parcheggio Stazione\"", "set \"Seleziona un tipo di abbonamento\" Annuale",
+            "set \"Seleziona un parcheggio\" \"Parcheggio Centrale\"", "tap conferma");
+        Assert.Contains("alert \"Attenzione!\" \"Selezionare i campi obbligatori\" [OK]", phone.Text);
+
+        phone.Do("answer OK", "set date#1 31/01/2027", "set \"Seleziona un tipo di abbonamento\" Mensile");
         Assert.Contains("date date#2 = 27/02/2027", phone.Text);
         Assert.Contains("label TotalPrice = \"80.00 €\"", phone.Text);
 
@@ -70,6 +74,11 @@ public class SubscriptionTests
         Assert.Contains("== EditSubscitpionPage", phone.Text);
         var created = Assert.Single(phone.Store.Subscriptions);
         Assert.Equal((new DateTime(2027, 1, 31), new DateTime(2027, 2, 27), 80.0, false), (created.FromDate, created.ToDate, created.Amount, created.Paid));
+
+        // The next new subscription starts with nothing chosen.
+        phone.Do("back", "tap \"Nuovo Abbonamento\"");
+        Assert.Contains("picker \"Seleziona un parcheggio\" = \"\"", phone.Text);
+        Assert.Contains($"date date#1 = {DateTime.Today:dd/MM/yyyy}", phone.Text);
     }
 
     [Fact]
@@ -139,6 +148,30 @@ public class SubscriptionTests
         Assert.Contains("alert \"ERRORE\" \"Pagamento non andato a buon fine\" [Ok]", phone.Text);
         Assert.False(subscription.Paid);
         Assert.NotNull(phone.Screen.DropIn.ClientToken);
+
+        // With no client token to be had, the attempt still ends in the alert and frees the page.
+        var network = HttpClient.DefaultProxy;
+        HttpClient.DefaultProxy = new ClientTokensUnreachable();
+        try
+        {
+            phone.Do("answer Ok", "tap \"Paga Ora\"");
+        }
+        finally
+        {
+            HttpClient.DefaultProxy = network;
+        }
+        Assert.Contains("alert \"ERRORE\" \"Pagamento non andato a buon fine\" [Ok]", phone.Text);
+        Assert.DoesNotContain("loaderLayout", phone.Do("answer Ok"));
+    }
+
+    /// <summary>The phone's network, on which only the payment server's client token request finds no server.</summary>
+    sealed class ClientTokensUnreachable : System.Net.IWebProxy
+    {
+        public System.Net.ICredentials Credentials { get; set; }
+
+        public Uri GetProxy(Uri destination) => new("http://127.0.0.1:1");
+
+        public bool IsBypassed(Uri host) => !host.AbsolutePath.EndsWith("/Transactions/ClientToken");
     }
 
     [Fact]

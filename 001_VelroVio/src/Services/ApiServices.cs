@@ -873,7 +873,7 @@ namespace VelroVio.Services
         internal async Task<APIResponse> BraintreeCheckout(PaymentWithNonceOptions paymentWithNonceOptions, SubscriptionViewModel model)
         {
             APIResponse apiResult = new APIResponse();
-            string customField = model.IdParkingBraintree + ";" + model.Subscription.Id + ";" + model.Subscription.FromDate + ";" + model.Subscription.ToDate + ";" + model.Subscription.Amount + ";";
+            string customField = model.IdParkingBraintree + ";" + model.Subscription.Id + ";" + model.Subscription.FromDate?.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + ";" + model.Subscription.ToDate?.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + ";" + model.Subscription.Amount.ToString(CultureInfo.InvariantCulture) + ";";
             var paymentUrl = App.braintreeUrl + "/Transactions/Nonce?bookingCustomField=" + customField;
             using (var client = new HttpClient())
             {

@@ -67,10 +67,9 @@ namespace VelroVio.Views
             }
             SetCarActiveLayout();
             // Renewal is offered once the subscription has expired or ends in under 30 whole days.
-            // TimeSpan.Days truncates, so 29 days and 23 hours counts as 29 and qualifies. The
-            // .Value implies ToDate is nullable; a null ToDate makes the first test false and
-            // .Value then throws.
-            if (Model.Subscription.ToDate < DateTime.Now || ((Model.Subscription.ToDate - DateTime.Now).Value.Days < 30) )
+            // TimeSpan.Days truncates, so 29 days and 23 hours counts as 29 and qualifies. A
+            // subscription with no end date makes both tests false and is not offered renewal.
+            if (Model.Subscription.ToDate < DateTime.Now || ((Model.Subscription.ToDate - DateTime.Now)?.Days < 30) )
             {
                 // Even inside the renewal window, the button stays hidden when the user has
                 // subscriptions disabled or this subscription's parking is in the user's disabled
@@ -211,17 +210,17 @@ namespace VelroVio.Views
 
                 try
                 {
-                    // Reading .Result blocks until the token download finishes. If the body does
-                    // not deserialize as GetClientTokenResult, the raw body is used as the token
-                    // instead.
+                    // The token download is awaited. If the body does not deserialize as
+                    // GetClientTokenResult, the raw body is used as the token instead; a failed
+                    // download leaves no token.
                     ClientTokenResult =
-                   Newtonsoft.Json.JsonConvert.DeserializeObject<GetClientTokenResult>(tokenTask.Result);
+                   Newtonsoft.Json.JsonConvert.DeserializeObject<GetClientTokenResult>(await tokenTask);
 
                     paymentClientToken = ClientTokenResult.Message;
                 }
                 catch (Exception)
                 {
-                    paymentClientToken = tokenTask.Result;
+                    paymentClientToken = tokenTask.Status == TaskStatus.RanToCompletion ? tokenTask.Result : null;
                 }
 
                 await GetPaymentConfig();
@@ -249,8 +248,8 @@ namespace VelroVio.Views
                 {
                     try
                     {
-                        // The handlers are attached on every attempt, and each handler detaches
-                        // itself when it fires.
+                        // The handlers are attached on every attempt, and both are detached when
+                        // either fires or the drop-in fails to show.
                         _payService.OnDropUISuccessful += OnDropUISuccessful;
                         _payService.OnDropUIError += OnDropUIError;
 
@@ -260,6 +259,7 @@ namespace VelroVio.Views
                     {
                         string message = ex.Message;
                         _payService.OnDropUISuccessful -= OnDropUISuccessful;
+                        _payService.OnDropUIError -= OnDropUIError;
                         loaderLayout.IsVisible = false;
                         await DisplayAlert("ERRORE", "Pagamento non andato a buon fine", "Ok");
                     }
@@ -267,6 +267,7 @@ namespace VelroVio.Views
                     {
                         string message = ex.Message;
                         _payService.OnDropUISuccessful -= OnDropUISuccessful;
+                        _payService.OnDropUIError -= OnDropUIError;
                         loaderLayout.IsVisible = false;
                         await DisplayAlert("ERRORE", "Pagamento non andato a buon fine", "Ok");
                     }
@@ -333,6 +334,7 @@ namespace VelroVio.Views
             try
             {
                 _payService.OnDropUISuccessful -= OnDropUISuccessful;
+                _payService.OnDropUIError -= OnDropUIError;
                 PaymentWithNonceOptions.Nonce = e.Nonce;
                 // Same flow as OnTokenizationSuccessful. Any exception along the way shows the
                 // error and clears the loader.
