@@ -892,7 +892,7 @@ namespace VelroVio.Services
         internal async Task<APIResponse> BraintreeCheckoutStop(PaymentWithNonceOptions paymentWithNonceOptions, StopViewModel model)
         {
             APIResponse apiResult = new APIResponse();
-            string customField = model.IdParkingBraintree + ";" + model.Stop.Id + ";" + model.Stop.FromDate.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + ";" + DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + ";" + model.Stop.TotalPrice + ";";
+            string customField = model.IdParkingBraintree + ";" + model.Stop.Id + ";" + model.Stop.FromDate.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + ";" + DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + ";" + model.Stop.TotalPrice.ToString(CultureInfo.InvariantCulture) + ";";
             var paymentUrl = App.braintreeUrl + "/Transactions/Nonce?bookingCustomField=" + customField;
             using (var httpClient = new HttpClient())
             {

@@ -101,9 +101,9 @@ namespace VelroVio.Views
                     {
                         try
                         {
-                            // Handlers are attached on every tap and each removes itself when it
-                            // runs, so a second payment attempt does not fire the success handler
-                            // twice.
+                            // Handlers are attached on every tap and both are removed when either
+                            // runs or the drop-in fails to show, so a second payment attempt does
+                            // not fire a handler twice.
                             _payService.OnDropUISuccessful += OnDropUISuccessful;
                             _payService.OnDropUIError += OnDropUIError;
                             // The amount shown in the drop-in comes from the session found by the
@@ -114,9 +114,8 @@ namespace VelroVio.Views
                         {
                             string tSample = tex.Message;
 
-                            // Only the success handler is detached here; the error handler stays
-                            // attached until OnDropUIError runs.
                             _payService.OnDropUISuccessful -= OnDropUISuccessful;
+                            _payService.OnDropUIError -= OnDropUIError;
 
                             loaderLayout.IsVisible = false;
                             await DisplayAlert("ERRORE", "Pagamento non andato a buon fine", "Ok");
@@ -126,6 +125,7 @@ namespace VelroVio.Views
                             string sample = ex.Message;
 
                             _payService.OnDropUISuccessful -= OnDropUISuccessful;
+                            _payService.OnDropUIError -= OnDropUIError;
 
                             loaderLayout.IsVisible = false;
                             await DisplayAlert("ERRORE", "Pagamento non andato a buon fine", "Ok");
@@ -173,19 +173,19 @@ namespace VelroVio.Views
                 {
                     paymentTokenUrl += $"?customerId={Model.User.IdMaster}";
                 }
-                // The request is started here and read through .Result below, so both the JSON
-                // parse and the fallback block until the response arrives.
+                // The request is started here and awaited below, so the page is not blocked while
+                // the response arrives.
                 var httpResponse = client.GetStringAsync(paymentTokenUrl);
                 try
                 {
                     // The endpoint may answer with a JSON wrapper whose Message holds the token;
                     // if parsing fails, the raw response body is used as the token instead.
-                    ClientTokenResult = JsonConvert.DeserializeObject<GetClientTokenResult>(httpResponse.Result);
+                    ClientTokenResult = JsonConvert.DeserializeObject<GetClientTokenResult>(await httpResponse);
                     paymentClientToken = ClientTokenResult.Message;
                 }
                 catch (Exception)
                 {
-                    paymentClientToken = httpResponse.Result;
+                    paymentClientToken = await httpResponse;
                 }
 
                 if (Device.RuntimePlatform == Device.iOS)
@@ -253,8 +253,9 @@ namespace VelroVio.Views
             try
             {
                 // Detached first so a repeated callback cannot run checkout twice for the same
-                // nonce.
+                // nonce, nor a later error reach this attempt.
                 _payService.OnDropUISuccessful -= OnDropUISuccessful;
+                _payService.OnDropUIError -= OnDropUIError;
 
                 PaymentWithNonceOptions.Nonce = e.Nonce;
                 PaymentWithNonceOptions.Amount = Model.Stop.TotalPrice;
