@@ -13,8 +13,8 @@ public class AccountTests
     {
         using var phone = Phone.Started();
 
-        phone.Do("tap \"Registrati ora\"", "set usernameEntry luigi@example.it", "set passwordEntry lunga123", "tap Procedi",
-            "set \"Seleziona una marca\" Fiat", "set \"Seleziona un modello\" Panda", "set PlateTxt AB123CD", "set ColorTxt Rosso",
+        phone.Do("tap \"Registrati ora\"", "set usernameEntry luigi@example.it", "set passwordEntry città123", "tap Procedi",
+            "set \"Seleziona una marca\" Fiat", "set \"Seleziona un modello\" Panda", "set PlateTxt AB123CD", "set ColorTxt Bordò",
             "tap NextStepAddCar", "set CardNumberTxt 4111111111111111", "set CardExpireTxt 1230", "set CardCVVTxt 123", "tap ConfirmImage");
         Assert.Contains("alert \"SUCCESSO!\" \"Dati inseriti correttamente\" [OK]", phone.Text);
 
@@ -22,7 +22,8 @@ public class AccountTests
         Assert.Contains("== MainPage", phone.Text);
         Assert.Contains(SignedInHome, phone.Text);
         var car = Assert.Single(phone.Store.Cars);
-        Assert.Equal(("AB123CD", "Panda", 101, "Rosso"), (car.Plate, car.Model, car.IdcarModel, car.Color));
+        Assert.Equal(("AB123CD", "Panda", 101, "Bordò"), (car.Plate, car.Model, car.IdcarModel, car.Color));
+        Assert.Equal("città123", Assert.Single(phone.Store.Users).Password);
         var card = Assert.Single(phone.Store.Cards).Data;
         Assert.Equal(("1111", new DateTime(2030, 12, 31)), (card.LastFour, card.ExpirationDate));
     }
@@ -115,6 +116,8 @@ public class AccountTests
         phone.Do("tap LogoutBtn", "answer Si");
         Assert.Contains(SignedOutHome, phone.Text);
         Assert.Equal(("", ""), (Settings.lastEmail, Settings.lastPassword));
+
+        Assert.Contains(SignedOutHome, phone.Do("back"));
         Assert.Contains(SignedOutHome, phone.Restart().Text);
     }
 }

@@ -41,7 +41,7 @@ public class ProfileTests
         phone.Do("tap ProfileBtn", "tap \"Account Personale\"", "tap DeleteLayout");
         Assert.Contains("alert \"Attenzione!\" \"Confermi la cancellazione dell'account?\" [SI] [NO]", phone.Text);
 
-        phone.Do("answer SI", "answer OK");
+        phone.Do("answer SI", "answer OK", "back");
 
         Assert.Contains("section StartLayout", phone.Text);
         Assert.Empty(phone.Store.Users);

@@ -497,7 +497,7 @@ namespace VelroVio.Services
                 request.ContentType = "application/json";
                 request.Method = "POST";
 
-                byte[] byteArray = Encoding.ASCII.GetBytes(stringContent);
+                byte[] byteArray = Encoding.UTF8.GetBytes(stringContent);
                 request.ContentLength = byteArray.Length;
                 Stream dataStream = request.GetRequestStream();
                 dataStream.Write(byteArray, 0, byteArray.Length);
@@ -848,7 +848,7 @@ namespace VelroVio.Services
                 request.ContentType = "application/json";
                 request.Method = "POST";
 
-                byte[] byteArray = Encoding.ASCII.GetBytes(stringContent);
+                byte[] byteArray = Encoding.UTF8.GetBytes(stringContent);
                 request.ContentLength = byteArray.Length;
                 Stream dataStream = request.GetRequestStream();
                 dataStream.Write(byteArray, 0, byteArray.Length);

@@ -311,9 +311,10 @@ namespace VelroVio.Views
                 DependencyService.Get<IEnvironment>().ClearBraintreeClients();
             }
             
-            // Pushes a fresh MainPage to rebuild the logged-out layout. Its constructor checks the
-            // server and loads car parks again.
-            await Navigation.PushAsync(new MainPage());
+            // A fresh MainPage replaces the whole stack to rebuild the logged-out layout, so back
+            // cannot return to a signed-in page. Its constructor checks the server and loads car
+            // parks again.
+            Application.Current.MainPage = new NavigationPage(new MainPage());
         }
 
         private void ParkingList_ItemTapped(object sender, ItemTappedEventArgs e)

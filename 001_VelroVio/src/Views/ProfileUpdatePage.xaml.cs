@@ -93,8 +93,9 @@ namespace VelroVio.Views
                         Settings.lastPassword = "";
                         Application.Current.Properties.Remove("User");
 
-                        // MainPage is pushed onto the existing stack rather than replacing it.
-                        await Navigation.PushAsync(new MainPage());
+                        // A fresh MainPage replaces the whole stack, so back cannot return to the
+                        // deleted account's pages.
+                        Application.Current.MainPage = new NavigationPage(new MainPage());
                     }
                     else
                     {
@@ -106,6 +107,7 @@ namespace VelroVio.Views
             catch (Exception ex)
             {
                 var test = ex.Message;
+                await DisplayAlert("Errore", "Si è verificato un errore durante la cancellazione!", "OK");
             }
 
 
