@@ -20,10 +20,11 @@ namespace VelroVio.Views {
             base.OnAppearing();
 
             // Location permission is requested before the map and the geolocator use the position;
-            // when it is already granted, the prompt is skipped.
-            if (await CrossPermissions.Current.CheckPermissionStatusAsync<LocationPermission>() != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
+            // when it is already granted, the prompt is skipped. Without it the map is not moved.
+            var status = await CrossPermissions.Current.CheckPermissionStatusAsync<LocationPermission>();
+            if (status != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
             {
-                await Utils.CheckPermissions(new LocationPermission()); //chiedo se i permessi non sono stati accettati
+                status = await Utils.CheckPermissions(new LocationPermission()); //chiedo se i permessi non sono stati accettati
             }
             var parkingMapList =await services.GetParkingsMap(App.apiUrl);   //mi connetto al webservice
             // The list is replaced and the pins are cleared on every appearance, so returning to
@@ -39,6 +40,8 @@ namespace VelroVio.Views {
                 customMap.CustomPins.Add(postion);
                 customMap.Pins.Add(postion);
             }//metto i parcheggi sulla mappa
+            if (status != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
+                return;
             var locator = CrossGeolocator.Current; //mi muovo sulla mappa ed alzo lo zoom 
             // This waits for a position fix, so the map is recentred only after the pins are
             // placed.

@@ -100,8 +100,9 @@ namespace VelroVio.Views
                 {
                     await DisplayAlert("SUCCESSO!", "abbonamento cancellato dal proprio profilo", "OK");
                     // Reloading replaces all three collections, so any text in the search bar is
-                    // not reapplied and the list height is not recalculated here.
+                    // not reapplied; the list height follows the reloaded rows.
                     await LoadSubscriptions();
+                    SubscriptionList.HeightRequest = ((40 * Model.Subscriptions.Count) + (30 * Model.Subscriptions.Count)) / 2;
                 }
                 else
                     await DisplayAlert("Errore", "C'è stato un problema durante la cancellazione dell'abbonamento", "OK");
