@@ -9,7 +9,6 @@ using VelroVio.Host;
 using VelroVio.Models;
 using VelroVio.Server;
 using VelroVio.Services;
-using VelroVio.Views;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
