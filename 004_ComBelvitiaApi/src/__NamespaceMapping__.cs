@@ -1,4 +1,0 @@
-using System;
-
-// The other delegates this assembly uses are in 006_Api/src/JniMarshalDelegates.cs, linked in.
-internal delegate void _JniMarshal_PP_V (IntPtr jnienv, IntPtr klass);
