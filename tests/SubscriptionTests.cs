@@ -71,7 +71,7 @@ public class SubscriptionTests
         Assert.Contains("label TotalPrice = \"80.00 €\"", phone.Text);
 
         phone.Do("tap conferma");
-        Assert.Contains("== EditSubscitpionPage", phone.Text);
+        Assert.Contains("== EditSubscriptionPage", phone.Text);
         var created = Assert.Single(phone.Store.Subscriptions);
         Assert.Equal((new DateTime(2027, 1, 31), new DateTime(2027, 2, 27), 80.0, false), (created.FromDate, created.ToDate, created.Amount, created.Paid));
 

@@ -826,8 +826,8 @@ namespace VelroVio.Services
             {
                 string url = ApiUrl + "/stop/GetStopPayment?Plate=" + plate;
                 HttpResponseMessage response = await client.GetAsync(url);
-                string MediaType = await response.Content.ReadAsStringAsync();
-                var retModel = JsonConvert.DeserializeObject<StopPhotoModel>(MediaType);
+                var _ret = await response.Content.ReadAsStringAsync();
+                var retModel = JsonConvert.DeserializeObject<StopPhotoModel>(_ret);
                 return retModel;
             }
             catch (Exception ex)

@@ -20,15 +20,15 @@ namespace VelroVio.ViewModels
     /// </summary>
     public class CarViewModel : BaseViewModel
     {
-        private int _Idser;
+        private int _idUser;
         /// <summary>
         /// Change notifications carry the name "IdUser" through CallerMemberName, not the field
         /// name.
         /// </summary>
-        public int IdUser { get { return _Idser; }
+        public int IdUser { get { return _idUser; }
             set
             {
-                SetProperty(ref _Idser, value);
+                SetProperty(ref _idUser, value);
             } 
         }
         /// <summary>

@@ -82,7 +82,7 @@ namespace VelroVio.Views
                         model.Parking = Model.ParkingSelected != null ? Model.ParkingSelected.Name : "";
                         model.Type = Model.SubscriptionTypeSelected != null ? Model.SubscriptionTypeSelected.subscriptionTypes.Name : "";
 
-                        await Navigation.PushAsync(new EditSubscitpionPage(model, Model.IdUser));
+                        await Navigation.PushAsync(new EditSubscriptionPage(model, Model.IdUser));
                         // The page is removed after the push, so going back from the edit page
                         // skips this form.
                         Navigation.RemovePage(this);

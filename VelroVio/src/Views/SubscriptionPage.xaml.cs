@@ -115,7 +115,7 @@ namespace VelroVio.Views
             // The edit button's CommandParameter is bound to the whole item, whereas the delete
             // button's is bound to Id only.
             SubscriptionModel subscription = (SubscriptionModel)btn.CommandParameter;
-            await this.Navigation.PushAsync(new EditSubscitpionPage(subscription, Model.User.Id));
+            await this.Navigation.PushAsync(new EditSubscriptionPage(subscription, Model.User.Id));
         }
 
         private void SubscriptionList_ItemTapped(object sender, ItemTappedEventArgs e)
@@ -174,8 +174,8 @@ namespace VelroVio.Views
 
         private void SearchSubscriptionBar_TextChanged(object sender, TextChangedEventArgs e)
         {
-            SearchBar has = (SearchBar)sender;
-            Model.Subscriptions = GetSearchResults(has.Text);
+            SearchBar searchBar = (SearchBar)sender;
+            Model.Subscriptions = GetSearchResults(searchBar.Text);
         }
 
         private System.Collections.ObjectModel.ObservableCollection<SubscriptionModel> GetSearchResults(string queryString)

@@ -13,7 +13,7 @@ using Xamarin.Forms.Xaml;
 namespace VelroVio.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class EditSubscitpionPage : ContentPage
+    public partial class EditSubscriptionPage : ContentPage
     {
         //BRAINTREE
         private IPayService _payService;
@@ -35,7 +35,7 @@ namespace VelroVio.Views
         /// Only the ids and descriptions are taken here. The full subscription is loaded in
         /// OnAppearing, which runs again each time the page comes back into view.
         /// </summary>
-        public EditSubscitpionPage(SubscriptionModel subscriptionModel, int idUser)
+        public EditSubscriptionPage(SubscriptionModel subscriptionModel, int idUser)
         {
             NavigationPage.SetHasBackButton(this, false);
             InitializeComponent();
@@ -114,9 +114,7 @@ namespace VelroVio.Views
                     BackgroundColor = Color.Transparent,
                 };
 
-                // The lambda captures this local copy, so each remove button acts on its own car.
-                EP24C_Cars vat = car;
-                removeCarBtn.Clicked += (s, e) => RemoveCar_Clicked(vat);
+                removeCarBtn.Clicked += (s, e) => RemoveCar_Clicked(car);
 
                 stackHorizontal.Children.Add(label);
                 // Only users of Type 0 get a remove button. OnAppearing also hides the picker and
@@ -421,16 +419,15 @@ namespace VelroVio.Views
         }
 
         /// <summary>
-        /// This is wired to the picker's Unfocused event, so it runs when the picker closes, not on
-        /// each selection change.
+        /// This runs when the picker closes, not on each selection change.
         /// </summary>
-        void UserCars_SelectedIndexChanged(object sender, FocusEventArgs e)
+        void UserCars_Unfocused(object sender, FocusEventArgs e)
         {
             var picker = (Picker)sender;
 
             // This is true for any real selection. An index of -1, meaning nothing is selected, is
             // ignored.
-            if (picker.SelectedIndex > 0 || picker.SelectedIndex == 0)
+            if (picker.SelectedIndex >= 0)
             {
                 // Adding stops when the subscription already holds CarLimit cars, or when three or
                 // more pending additions (Cars entries not flagged deleted) exist, whichever comes
