@@ -213,23 +213,15 @@ namespace VelroVio.Views
             }
 
             Model.IsBusyCollection = false;
-
-            Model.IsBusyCollection = false;
         }
 
         private void TriggerChange_Clicked(object sender, CheckedChangedEventArgs e)
         {
-            CheckBox button = null;
-            if (sender is CheckBox trigger)
-            {
-                button = trigger;
-            }
-
-            if (button != null)
+            if (sender is CheckBox checkBox)
             {
                 // When checked, this restores the first Indexer rows of the full list. When
                 // unchecked, it only filters the rows already shown.
-                var filteredDisabilities = button.IsChecked == true ?
+                var filteredDisabilities = checkBox.IsChecked == true ?
                 Model.DisabilityRequests.Take(Model.Indexer) :
                 Model.DisabilitiesToDisplay.Where(x => x.UsersDisability.DtDeadline.Date >= DateTime.Today);
 

@@ -65,21 +65,19 @@ namespace VelroVio.Views
 
             if (answer)
             {
-                {
-                    // Each row template binds CommandParameter to the card Id, so this is the id
-                    // of the tapped row.
-                    var id = ((ImageButton)sender).CommandParameter.ToString();
-                    var dupdate = await services.DeleteCreditCard(App.apiUrl, id);
+                // Each row template binds CommandParameter to the card Id, so this is the id
+                // of the tapped row.
+                var id = ((ImageButton)sender).CommandParameter.ToString();
+                var result = await services.DeleteCreditCard(App.apiUrl, id);
 
-                    if (dupdate.Status)
-                    {
-                        await DisplayAlert("SUCCESSO!", "Carta di credito cancellata dal proprio profilo", "OK");
-                        // The reload replaces UserCreditCards with the full list, so any search
-                        // text still in the bar no longer filters the rows.
-                        await LoadCreditCards();
-                    }
-                    else await DisplayAlert("Errore", "C'è stato un problema durante la cancellazione della carta di credito", "OK");
+                if (result.Status)
+                {
+                    await DisplayAlert("SUCCESSO!", "Carta di credito cancellata dal proprio profilo", "OK");
+                    // The reload replaces UserCreditCards with the full list, so any search
+                    // text still in the bar no longer filters the rows.
+                    await LoadCreditCards();
                 }
+                else await DisplayAlert("Errore", "C'è stato un problema durante la cancellazione della carta di credito", "OK");
             }
         }
         private void SearchBar_Focused(object sender, FocusEventArgs e)
