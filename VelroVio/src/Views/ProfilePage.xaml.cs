@@ -28,10 +28,9 @@ namespace VelroVio.Views
             if (Application.Current.Properties.ContainsKey("User"))
                 Model.UserSlave = ((UserSlaveAPI)Application.Current.Properties["User"]);
 
-            ZXingBarcodeImageView qrCode = new ZXingBarcodeImageView();
             // The scanner-side value is the user's QRCode with a leading "A"; changing the prefix
             // changes what the gate reads.
-            qrCode = GenerateQR("A" + Model.UserSlave.QRCode);
+            ZXingBarcodeImageView qrCode = GenerateQR("A" + Model.UserSlave.QRCode);
             qrCode.Aspect =  Aspect.AspectFill;
             QrCodeViewer.Content = qrCode;
 

@@ -8,7 +8,7 @@ using Xamarin.Forms.Xaml;
 namespace VelroVio.Views
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ProfileUserSlavePage : global::Xamarin.Forms.ContentPage
+    public partial class ProfileUserSlavePage : ContentPage
     {
 		protected override async void OnAppearing()
 		{

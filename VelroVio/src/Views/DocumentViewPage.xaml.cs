@@ -1,8 +1,11 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
 namespace VelroVio.Views {
-[global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-public partial class DocumentViewPage : global::Xamarin.Forms.ContentPage {
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class DocumentViewPage : ContentPage {
     public DocumentViewPage(System.IO.MemoryStream fileStream) {
-        Xamarin.Forms.NavigationPage.SetHasBackButton(this, false);
+        NavigationPage.SetHasBackButton(this, false);
         InitializeComponent();
         pdfViewer.LoadDocument(fileStream);
     }
