@@ -66,7 +66,7 @@ public sealed class Phone : IDisposable
     {
         var phone = WithServer();
         var master = phone.Register("giulia.verdi@example.it", "segreto1");
-        new ApiServices().AdduserSlave(App.masterUrl, new SlaveOptions
+        new ApiServices().AddUserSlave(App.masterUrl, new SlaveOptions
         {
             IdMaster = master, FirstName = "Anna", LastName = "Bianchi", Email = "anna.bianchi@example.it", Password = "segreto2"
         }).Wait();

@@ -402,7 +402,7 @@ namespace VelroVio.Services
 
 
 
-        internal async Task<APIResponse> AdduserSlave(string ApiUrl, SlaveOptions slaveModel)
+        internal async Task<APIResponse> AddUserSlave(string ApiUrl, SlaveOptions slaveModel)
         {
             HttpResponseMessage httpResponse = null;
             string strJsonList = "";

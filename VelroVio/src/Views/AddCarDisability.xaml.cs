@@ -30,14 +30,14 @@ namespace VelroVio.Views
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            await InitializeDisabilyCarPanel();
+            await InitializeDisabilityCarPanel();
         }
         private void BackButton_Clicked(object sender, System.EventArgs e)
         {
             Navigation.PopAsync();
         }
         //Gestisce il caricamento della pagina
-        private async Task InitializeDisabilyCarPanel()
+        private async Task InitializeDisabilityCarPanel()
         {
             // Fresh collections on every load keep rows from piling up when OnAppearing or a
             // successful update runs this again.
@@ -113,7 +113,7 @@ namespace VelroVio.Views
                                                             }).ToList();
                 // Rebuilding recomputes both panels and the plate-limit check, so the available
                 // panel can disappear once the limit is reached.
-                await InitializeDisabilyCarPanel();
+                await InitializeDisabilityCarPanel();
             }
         }
         //Funzioni di supporto

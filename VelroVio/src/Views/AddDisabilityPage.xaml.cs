@@ -309,16 +309,16 @@ namespace VelroVio.Views
                 DisplayAlertSync("Inserire degli allegati", "Attenzione");
                 return;
             }
-            APIResponse resposeAPI = await services.SaveUserDisability(App.apiUrl, Model.NuovaRichiesta);
-            if (resposeAPI == null)
+            APIResponse responseAPI = await services.SaveUserDisability(App.apiUrl, Model.NuovaRichiesta);
+            if (responseAPI == null)
             {
                 DisplayAlertSync("Elaborazione richiesta, fallita", "Errore");
                 return;
             }
             // The server message is shown for both outcomes; the page is popped only when Status
             // is true, so a failed request keeps the entered data.
-            DisplayAlertSync(resposeAPI.Message, resposeAPI.Status ? "Successo" : "Errore");
-            if (resposeAPI.Status)
+            DisplayAlertSync(responseAPI.Message, responseAPI.Status ? "Successo" : "Errore");
+            if (responseAPI.Status)
             {
                 await Navigation.PopAsync();
             }

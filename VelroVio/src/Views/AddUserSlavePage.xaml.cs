@@ -57,7 +57,7 @@ namespace VelroVio.Views
                         Password = PasswordTxt.Text
                     };
 
-                    var responseApi = await services.AdduserSlave(App.masterUrl, slaveOptions);
+                    var responseApi = await services.AddUserSlave(App.masterUrl, slaveOptions);
 
                     if (responseApi.Status)
                     {

@@ -5,10 +5,11 @@ using Plugin.Geolocator;
 using Plugin.Permissions;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
+using Xamarin.Forms.Xaml;
 
 namespace VelroVio.Views {
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class BookingsPage : global::Xamarin.Forms.ContentPage {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class BookingsPage : ContentPage {
 
         public BookingsPage()
         {
@@ -36,9 +37,9 @@ namespace VelroVio.Views {
             {
                 // The same object goes into both CustomPins and Pins, so the renderer can match a
                 // map pin to its directions link.
-                var postion = new CustomPin { Type = PinType.Place, Position = new Xamarin.Forms.Maps.Position(item.Latitude, item.Longitude), Label = item.Name, Address = item.Address,Url="http://maps.google.com/maps?daddr="+item.Address+" - "+item.City +"&directionsmode=transit"};
-                customMap.CustomPins.Add(postion);
-                customMap.Pins.Add(postion);
+                var pin = new CustomPin { Type = PinType.Place, Position = new Xamarin.Forms.Maps.Position(item.Latitude, item.Longitude), Label = item.Name, Address = item.Address,Url="http://maps.google.com/maps?daddr="+item.Address+" - "+item.City +"&directionsmode=transit"};
+                customMap.CustomPins.Add(pin);
+                customMap.Pins.Add(pin);
             }//metto i parcheggi sulla mappa
             if (status != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
                 return;

@@ -41,10 +41,10 @@ namespace VelroVio.Views
                 (15, "SCONTRINO")
             };
 
-            Model.DocumentTypes = documentTypes.Select(list => new DocumentTypeClass()
+            Model.DocumentTypes = documentTypes.Select(documentType => new DocumentTypeClass()
             {
-                TypeDoc = list.typeDoc,
-                Description = list.Description
+                TypeDoc = documentType.typeDoc,
+                Description = documentType.Description
             }).ToList();
 
             // The filter is rebuilt each time the page appears, so returning from the PDF viewer

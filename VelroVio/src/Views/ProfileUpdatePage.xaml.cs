@@ -43,11 +43,10 @@ namespace VelroVio.Views
             // Per the page's purpose, type 1 users may not edit company billing data.
             if (Model.UserSlave.Type == 1)
             {
-                // UserDataLayout is the billing SALVA button, and UserDatalayout is the stack of
-                // billing fields. The names differ only in case.
+                // UserDataLayout is the billing SALVA button.
                 UserDataLayout.IsEnabled = false;
                 UserDataLayout.Opacity = 0.4;
-                UserDatalayout.InputTransparent = true;
+                UserDataFieldsLayout.InputTransparent = true;
             }
         }
         async void UpdateUserDataClicked(object sender, EventArgs e)

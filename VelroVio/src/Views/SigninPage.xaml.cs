@@ -107,7 +107,7 @@ namespace VelroVio.Views
 
             ForgotPasswordPopup.IsVisible = false;
         }
-        async void SumbitClicked(System.Object sender, System.EventArgs e)
+        async void SubmitClicked(System.Object sender, System.EventArgs e)
         {
             recoverPasswordLoaderLayout.IsVisible = true;
 
