@@ -58,7 +58,7 @@ namespace VelroVio.Views
         private async void SearchPlate_Tapped(object sender, EventArgs e)
         {
             StopLayout.IsVisible = false;
-            loaderLayout1.IsVisible = true;
+            searchLoaderLayout.IsVisible = true;
             if (!String.IsNullOrEmpty(PlateTxt.Text))
             {
                 Model.Stop = await services.GetStop(App.ep24cApiUrl, PlateTxt.Text);
@@ -75,7 +75,7 @@ namespace VelroVio.Views
             {
                 await DisplayAlert("Attenzione", "Targa obbligatoria!", "OK");
             }
-            loaderLayout1.IsVisible = false;
+            searchLoaderLayout.IsVisible = false;
         }
 
         private async void GoToPayment(object sender, System.EventArgs e)
