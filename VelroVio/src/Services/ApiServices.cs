@@ -28,9 +28,8 @@ namespace VelroVio.Services
                 var _ret = await client.GetStringAsync(url);
                 return JsonConvert.DeserializeObject<List<ParkingMapExtendedAPI>>(_ret);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var _msg = ex.Message;
                 return null;
             }
         }
@@ -730,9 +729,8 @@ namespace VelroVio.Services
                 var _ret = await client.GetStringAsync(url);
                 return JsonConvert.DeserializeObject<UserSlaveAPI>(_ret);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var _msg = ex.Message;
                 return null;
             }
         }
@@ -830,9 +828,8 @@ namespace VelroVio.Services
                 var retModel = JsonConvert.DeserializeObject<StopPhotoModel>(_ret);
                 return retModel;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var _msg = ex.Message;
                 return null;
             }
         }
@@ -862,9 +859,8 @@ namespace VelroVio.Services
             {
                 return null;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var _msg = ex.Message;
                 return null;
             }
         }
@@ -920,9 +916,8 @@ namespace VelroVio.Services
                     return JsonConvert.DeserializeObject<List<UserDisabilityDetailModel>>(await httpClient.GetStringAsync(url));
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var _msg = ex.Message;
                 return null;
             }
         }
@@ -947,9 +942,8 @@ namespace VelroVio.Services
                 string strJsonList = await httpResponse.Content.ReadAsStringAsync();
                 response = JsonConvert.DeserializeObject<APIResponse>(strJsonList);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var _msg = ex.Message;
             }
 
             return response;
@@ -968,9 +962,8 @@ namespace VelroVio.Services
                     return JsonConvert.DeserializeObject<APIResponse>(await httpClient.GetStringAsync(url));
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var _msg = ex.Message;
                 return null;
             }
         }
@@ -994,9 +987,8 @@ namespace VelroVio.Services
                     return JsonConvert.DeserializeObject<APICarResponse>(await request.Content.ReadAsStringAsync());
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var _msg = ex.Message;
                 return null;
             }
         }

@@ -253,17 +253,15 @@ namespace VelroVio.Views
 
                         await _payService.ShowDropUI(await services.GetPaymentTotalPrice(App.apiUrl, Model.Subscription.Id), 1234);                       
                     }
-                    catch (TaskCanceledException ex)
+                    catch (TaskCanceledException)
                     {
-                        string message = ex.Message;
                         _payService.OnDropUISuccessful -= OnDropUISuccessful;
                         _payService.OnDropUIError -= OnDropUIError;
                         loaderLayout.IsVisible = false;
                         await DisplayAlert("ERRORE", "Pagamento non andato a buon fine", "Ok");
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
-                        string message = ex.Message;
                         _payService.OnDropUISuccessful -= OnDropUISuccessful;
                         _payService.OnDropUIError -= OnDropUIError;
                         loaderLayout.IsVisible = false;

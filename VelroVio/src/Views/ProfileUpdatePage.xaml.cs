@@ -54,9 +54,9 @@ namespace VelroVio.Views
 
             // UserData is two-way bound to the billing entries, so it already holds the user's
             // edits.
-            var test = await services.PutUser(App.apiUrl, Model.UserData);
+            var response = await services.PutUser(App.apiUrl, Model.UserData);
 
-            if (test.Status)
+            if (response.Status)
             {
                 await DisplayAlert("SUCCESSO!", "Dati profilo aggiornati", "OK");
                 
@@ -83,9 +83,9 @@ namespace VelroVio.Views
                 {
                     // Stored credentials are cleared only after the server confirms the delete, so
                     // a failed delete keeps the login.
-                    var test = await services.DeleteUserSlave(App.apiUrl, Model.UserSlave.Id);
+                    var response = await services.DeleteUserSlave(App.apiUrl, Model.UserSlave.Id);
 
-                    if (test.Status)
+                    if (response.Status)
                     {
                         await DisplayAlert("SUCCESSO!", "Dipendente cancellato dal proprio profilo", "OK");
                         Settings.lastEmail = "";
@@ -103,9 +103,8 @@ namespace VelroVio.Views
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var test = ex.Message;
                 await DisplayAlert("Errore", "Si è verificato un errore durante la cancellazione!", "OK");
             }
 
@@ -114,17 +113,10 @@ namespace VelroVio.Views
 
         async void UpdateUserSlaveInfoClicked(object sender, EventArgs e)
         {
-            UserSlaveAPITest user = new UserSlaveAPITest();
-
-            user.Id = Model.UserSlave.Id;
-            user.FirstName = Model.UserSlave.FirstName;
-            user.LastName = Model.UserSlave.LastName;
-            user.Email = Model.UserSlave.Email;
-
             // UserSlave is bound to the name and email entries, so it carries the edited values.
-            var test = await services.PutUserSlave(App.apiUrl, Model.UserSlave);
+            var response = await services.PutUserSlave(App.apiUrl, Model.UserSlave);
 
-            if (test.Status)
+            if (response.Status)
             {
                 await DisplayAlert("SUCCESSO!", "Dati profilo aggiornati", "OK");
 

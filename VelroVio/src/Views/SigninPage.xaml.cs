@@ -74,9 +74,8 @@ namespace VelroVio.Views
                             await Navigation.PushAsync(new MainPage());
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
-                        var test = ex.Message;
                     }
                 }
                 else

@@ -110,20 +110,16 @@ namespace VelroVio.Views
                             // last plate search.
                             await _payService.ShowDropUI(Model.Stop.TotalPrice, 1234);
                         }
-                        catch (TaskCanceledException tex)
+                        catch (TaskCanceledException)
                         {
-                            string tSample = tex.Message;
-
                             _payService.OnDropUISuccessful -= OnDropUISuccessful;
                             _payService.OnDropUIError -= OnDropUIError;
 
                             loaderLayout.IsVisible = false;
                             await DisplayAlert("ERRORE", "Pagamento non andato a buon fine", "Ok");
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
-                            string sample = ex.Message;
-
                             _payService.OnDropUISuccessful -= OnDropUISuccessful;
                             _payService.OnDropUIError -= OnDropUIError;
 
@@ -147,9 +143,8 @@ namespace VelroVio.Views
                     await DisplayAlert("", "Non è possibile effettuare il pagamento online per questa sosta!", "OK");
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string sample = ex.Message;
                 await DisplayAlert("Errore", "Al momento non è possibile pagare online!", "OK");
             }
         }
@@ -300,9 +295,8 @@ namespace VelroVio.Views
                 _payService.OnDropUISuccessful -= OnDropUISuccessful;
                 _payService.OnDropUIError -= OnDropUIError;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string emptysample = ex.Message;
             }
 
             loaderLayout.IsVisible = false;
