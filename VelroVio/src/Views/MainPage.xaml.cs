@@ -387,8 +387,8 @@ namespace VelroVio.Views
 
         private void SearchParkingBar_TextChanged(object sender, TextChangedEventArgs e)
         {
-            var sb = (SearchBar) sender;
-            Model.ParkingsList = GetSearchResults(sb.Text);
+            var searchBar = (SearchBar) sender;
+            Model.ParkingsList = GetSearchResults(searchBar.Text);
         }
 
         ObservableCollection<ParkingMapExtendedAPI> GetSearchResults(string queryString)

@@ -114,8 +114,8 @@ namespace VelroVio.Views
 
 		private void SearchUserSlaveBar_TextChanged(object sender, TextChangedEventArgs e)
 		{
-			var filter = (SearchBar)sender;
-			Model.UserSlaves = new System.Collections.ObjectModel.ObservableCollection<VelroVio.Models.UserSlaveAPI>(GetSearchResults(filter.Text));
+			var searchBar = (SearchBar)sender;
+			Model.UserSlaves = new System.Collections.ObjectModel.ObservableCollection<VelroVio.Models.UserSlaveAPI>(GetSearchResults(searchBar.Text));
 		}
 
 		private List<VelroVio.Models.UserSlaveAPI> GetSearchResults(string queryString)
