@@ -253,13 +253,6 @@ namespace VelroVio.Views
 
                         await _payService.ShowDropUI(await services.GetPaymentTotalPrice(App.apiUrl, Model.Subscription.Id), 1234);                       
                     }
-                    catch (TaskCanceledException)
-                    {
-                        _payService.OnDropUISuccessful -= OnDropUISuccessful;
-                        _payService.OnDropUIError -= OnDropUIError;
-                        loaderLayout.IsVisible = false;
-                        await DisplayAlert("ERRORE", "Pagamento non andato a buon fine", "Ok");
-                    }
                     catch (Exception)
                     {
                         _payService.OnDropUISuccessful -= OnDropUISuccessful;

@@ -110,14 +110,6 @@ namespace VelroVio.Views
                             // last plate search.
                             await _payService.ShowDropUI(Model.Stop.TotalPrice, 1234);
                         }
-                        catch (TaskCanceledException)
-                        {
-                            _payService.OnDropUISuccessful -= OnDropUISuccessful;
-                            _payService.OnDropUIError -= OnDropUIError;
-
-                            loaderLayout.IsVisible = false;
-                            await DisplayAlert("ERRORE", "Pagamento non andato a buon fine", "Ok");
-                        }
                         catch (Exception)
                         {
                             _payService.OnDropUISuccessful -= OnDropUISuccessful;
